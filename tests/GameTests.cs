@@ -10,11 +10,9 @@ public class GameTests
     [Fact]
     public void SplashOpensMenuAfterThreeSeconds()
     {
-        GameObject splash = new GameObject("splash");
-        splash.AddComponent<splashScript>();
         Stopwatch watch = Stopwatch.StartNew();
 
-        splash.SendMessage("Start");
+        Scenes.Splash();
 
         Assert.Equal("_menu", Application.loadedLevelName);
         Assert.True(watch.ElapsedMilliseconds >= 3000);
