@@ -162,10 +162,14 @@ public static class Scenes
         b.SendMessage("OnCollisionEnter2D", new Collision2D { collider = a.GetComponent<Collider2D>() });
     }
 
+    // A disabled collider triggers nothing.
     public static void Trigger(GameObject a, GameObject b)
     {
-        a.SendMessage("OnTriggerEnter2D", b.GetComponent<Collider2D>());
-        b.SendMessage("OnTriggerEnter2D", a.GetComponent<Collider2D>());
+        if (a.GetComponent<Collider2D>().enabled && b.GetComponent<Collider2D>().enabled)
+        {
+            a.SendMessage("OnTriggerEnter2D", b.GetComponent<Collider2D>());
+            b.SendMessage("OnTriggerEnter2D", a.GetComponent<Collider2D>());
+        }
     }
 
     // Where the jump's arc ends: the player comes to rest on the object at that height.
