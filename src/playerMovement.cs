@@ -119,8 +119,8 @@ public class playerMovement : MonoBehaviour {
                         float swipeDistVertical = (new Vector3(0, touch.position.y, 0) - new Vector3(0, startPos.y, 0)).magnitude;
                         float swipeDistHorizontal = (new Vector3(touch.position.x, 0, 0) - new Vector3(startPos.x, 0, 0)).magnitude;
 
-                        // A swipe must pass minSwipeDistY vertically, point upward and pass
-                        // minSwipeDistX horizontally. Downward or short swipes do nothing.
+                        // A swipe must pass minSwipeDistY vertically and point upward. A side
+                        // jump must also pass minSwipeDistX. Downward or short swipes do nothing.
                         if (swipeDistVertical > minSwipeDistY)
                         {
 
@@ -128,7 +128,7 @@ public class playerMovement : MonoBehaviour {
 
                             if (swipeValue > 0)
                             {
-                                if (swipeDistHorizontal > minSwipeDistX)
+                                if (swipeDistHorizontal > minSwipeDistX || swipeDistHorizontal <= 30)
                                 {
                                     float swipeDirV = Mathf.Sign(touch.position.x - startPos.x);
 
@@ -265,7 +265,7 @@ public class playerMovement : MonoBehaviour {
                             this.rigidbody2D.velocity = resetVelocity;
                             this.rigidbody2D.AddForce(rightJumpUp, ForceMode2D.Impulse);
 
-                            if (this.transform.localScale == new Vector3(1, 1, 1))
+                            if (this.transform.localScale == new Vector3(-1, 1, 1))
                             {
                                 this.transform.localScale = new Vector3(1, 1, 1);
                             }

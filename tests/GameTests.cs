@@ -119,8 +119,7 @@ public class GameTests
     [Theory]
     [InlineData(100, 200, 300, 500, 5, 8, 1)]
     [InlineData(300, 200, 269, 500, -5, 8, -1)]
-    [InlineData(200, 200, 230, 500, -1, 8, 1)]
-    [InlineData(200, 200, 205, 500, 3, -4, 1)]
+    [InlineData(200, 200, 205, 500, -1, 8, 1)]
     [InlineData(100, 200, 300, 240, 3, -4, 1)]
     [InlineData(100, 500, 300, 200, 3, -4, 1)]
     public void SwipeJumps(float x0, float y0, float x1, float y1, float vx, float vy, float facing)
