@@ -124,13 +124,13 @@ public class playerMovement : MonoBehaviour {
                         if (swipeDistVertical > minSwipeDistY)
                         {
 
-                            float swipeValue = Mathf.Sign(touch.position.y - startPos.y);
+                            float swipeDirVertical = Mathf.Sign(touch.position.y - startPos.y);
 
-                            if (swipeValue > 0)
+                            if (swipeDirVertical > 0)
                             {
                                 if (swipeDistHorizontal > minSwipeDistX || swipeDistHorizontal <= 30)
                                 {
-                                    float swipeDirV = Mathf.Sign(touch.position.x - startPos.x);
+                                    float swipeDirHorizontal = Mathf.Sign(touch.position.x - startPos.x);
 
 
                                     // A horizontal drift of at most 30 pixels either way counts as
@@ -157,7 +157,7 @@ public class playerMovement : MonoBehaviour {
                                     {
                                         // Swipe jumps do not check toRight or toLeft, so they fire
                                         // from any position.
-                                        if (swipeDirV > 0)
+                                        if (swipeDirHorizontal > 0)
                                         {
                                             this.rigidbody2D.velocity = resetVelocity;
 
@@ -193,7 +193,7 @@ public class playerMovement : MonoBehaviour {
                                     }
                                 }
                             }
-                            else if (swipeValue < 0)
+                            else if (swipeDirVertical < 0)
                             {
                             }
                         }
