@@ -207,7 +207,7 @@ public class playerMovement : MonoBehaviour {
             if (Input.GetMouseButtonDown(0))
             {
                 // A zero direction makes the raycast return the collider under the tapped point.
-                RaycastHit2D hit = Physics2D.Raycast((Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
+                RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
 
                 if (hit.collider != null)
                 {
